@@ -28,9 +28,6 @@ public class Ads : MonoBehaviour
         btnClose = gameObject.transform.Find("BtnClose").GetComponent<Button>();
         btnClose.onClick.AddListener(() => Close());
 
-        btnPlayVideo = gameObject.transform.Find("BtnPlayVideo").GetComponent<Button>();
-        btnPlayVideo.onClick.AddListener(() => ShowRewardBasedVideo());
-
         Transform buttonRetry = gameObject.transform.Find("BtnRetry");
         btnRetry = buttonRetry.GetComponent<Button>();
         btnRetry.onClick.AddListener(() => loading = true);

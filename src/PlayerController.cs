@@ -73,6 +73,7 @@ public class PlayerController : MonoBehaviour
 		this.rigidbody = GetComponent<Rigidbody2D>();
 
 		this.joystick = FindObjectOfType<VariableJoystick>();
+		this.joystick.SetMode((JoystickType)PlayerProgress.GetInt("PrefJoystickType"));
 		this.joystickButton = FindObjectOfType<JoystickButton>();
 
 		// Facing starts downward, at (0, -1).

@@ -77,7 +77,7 @@ public class Settings : MonoBehaviour
         // Close menu on click Esc
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            if (active)
+            if (gameObject.activeSelf)
             {
                 SetActiveUI(false);
             }
