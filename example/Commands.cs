@@ -89,7 +89,11 @@ public static class Commands
             Console.WriteLine("cannot do: " + line);
             return true;
         }
+        var scene = SceneManager.GetActiveScene().buildIndex;
         Frame();
+        // A scene loaded in that frame gets its first frame too, as it would before the player draws it.
+        if (SceneManager.GetActiveScene().buildIndex != scene)
+            Frame();
         return true;
     }
 
