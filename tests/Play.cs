@@ -24,6 +24,8 @@ static class Play
         Input.SetAxis("Horizontal", 0);
         Input.SetAxis("Vertical", 0);
         RewardBasedVideoAd.LoadError = null;
+        RewardBasedVideoAd.CloseNextEarly = false;
+        UnityEngine.Monetization.Monetization.EndNextShowWith(UnityEngine.Monetization.ShowResult.Finished);
         UnityEngine.Random.InitState(1);
         Scenes.Register();
         SceneManager.LoadScene(scene);
