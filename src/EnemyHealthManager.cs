@@ -27,7 +27,9 @@ public class EnemyHealthManager : MonoBehaviour
       if(flashObject != null)
         flashObject.Flash();
 
-      if(health <= 0)
+      // Only the hit that ends the enemy drops the item and scores; a later hit in the same frame
+      // finds it already dead.
+      if(health <= 0 && health + amount > 0)
       {
         if(item != null)
         {

@@ -7,7 +7,7 @@ public class GameController : MonoBehaviour
     public Image healthBar;
     public Text hpText;
     public PlayerHealthManager playerHealth;
-    private bool uiExists;
+    private static GameController instance;
     private int score;
     public Text scoreText;
     private int restart;
@@ -19,11 +19,10 @@ public class GameController : MonoBehaviour
 
     private void Awake()
     {
-      // uiExists is per instance, so a new controller always sees it false and this branch always
-      // runs.
-      if(!uiExists)
+      // Only one controller lives at a time; a later one is destroyed while the first still lives.
+      if(instance == null)
       {
-        uiExists = true;
+        instance = this;
         DontDestroyOnLoad(gameObject);
       }
       else

@@ -20,7 +20,7 @@ public class PlayerController : MonoBehaviour
 
 	private Rigidbody2D rigidbody;
 
-	private bool playerExists;
+	private static PlayerController instance;
 
 	private bool attacking;
 
@@ -42,14 +42,14 @@ public class PlayerController : MonoBehaviour
 	#region "Functions"
 
 	/// <summary>
-	/// The flag is per instance and starts false, so this branch always keeps the object and marks
-	/// it to survive scene loads.
+	/// Only one hero lives at a time: the first is kept and marked to survive scene loads, and a
+	/// later one is destroyed while the first still lives.
 	/// </summary>
 	private void Awake()
 	{
-		if (this.playerExists == false)
+		if (instance == null)
 		{
-			this.playerExists = true;
+			instance = this;
 			DontDestroyOnLoad(base.gameObject);
 		}
 		else

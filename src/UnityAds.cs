@@ -34,7 +34,10 @@ public class UnityAds
 
         ad = Monetization.GetPlacementContent(placementId) as ShowAdPlacementContent;
 
-        ad.Show(options);
+        if (ad != null)
+            ad.Show(options);
+        else
+            HandleShowResult(ShowResult.Failed);
     }
 
     void HandleShowResult(ShowResult result)
