@@ -38,9 +38,9 @@ public class AnimatorTransition : MonoBehaviour
 
 	public void FirstScene()
 	{
-		int num = 1;
-		PlayerProgress.SetInt("PrefLevelGame", num);
-		SceneManager.LoadScene(num);
+		int firstLevel = 1;
+		PlayerProgress.SetInt("PrefLevelGame", firstLevel);
+		SceneManager.LoadScene(firstLevel);
 	}
 
 	protected Button btnNext;

@@ -33,9 +33,9 @@ public class EnemyHealthManager : MonoBehaviour
       {
         if(item != null)
         {
-          GameObject i = Instantiate(item, gameObject.transform.position, gameObject.transform.rotation);
+          GameObject droppedItem = Instantiate(item, gameObject.transform.position, gameObject.transform.rotation);
           if(renameItem)
-            i.name += ";" + gameObject.name;
+            droppedItem.name += ";" + gameObject.name;
         }
 
         // Destroy takes effect at frame end, so scoring after it still runs.

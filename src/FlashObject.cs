@@ -13,10 +13,10 @@ public class FlashObject : MonoBehaviour
     /// </summary>
     public void Flash()
     {
-      StartCoroutine(OnCollisionEnter());
+      StartCoroutine(FlashRoutine());
     }
 
-    IEnumerator OnCollisionEnter()
+    IEnumerator FlashRoutine()
     {
       if(sprite != null)
       {

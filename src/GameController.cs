@@ -78,12 +78,12 @@ public class GameController : MonoBehaviour
 
     public int GetEnemyCountNow()
     {
-      int mCount = 0;
-      GameObject[] mObjects = GameObject.FindGameObjectsWithTag("Enemy");
-      foreach(GameObject e in mObjects)
-        mCount++;
+      int count = 0;
+      GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+      foreach(GameObject e in enemies)
+        count++;
 
-      return mCount;
+      return count;
     }
 
     public int GetEnemyCount()

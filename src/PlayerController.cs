@@ -62,10 +62,10 @@ public class PlayerController : MonoBehaviour
 	{
 		// A zero vector means no saved position, so a hero saved exactly at the origin keeps its
 		// scene position.
-		var vector3 = PlayerProgress.GetPlayerPosition();
-		if (vector3 != Vector3.zero)
+		var savedPosition = PlayerProgress.GetPlayerPosition();
+		if (savedPosition != Vector3.zero)
 		{
-			base.gameObject.transform.position = vector3;
+			base.gameObject.transform.position = savedPosition;
 		}
 
 		this.animator = GetComponent<Animator>();

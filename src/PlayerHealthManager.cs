@@ -57,7 +57,7 @@ public class PlayerHealthManager : MonoBehaviour
 	/// </summary>
 	public bool ChangeHealth(int value)
 	{
-		var returned = false;
+		var healed = false;
 
 		// Can be healed?
 		if (this.health < this.maxHealth)
@@ -68,13 +68,13 @@ public class PlayerHealthManager : MonoBehaviour
 			this.health = this.health > this.maxHealth ? this.maxHealth : this.health;
 
 			// So it can be removed
-			returned = true;
+			healed = true;
 		}
 
 		// Show the new HP
 		this.game.GetHP();
 
-		return returned;
+		return healed;
 	}
 	#endregion
 }

@@ -55,13 +55,13 @@ public class PlayerProgress : MonoBehaviour
 		var saveCount = PlayerPrefs.HasKey("PrefSaveCount") ? PlayerPrefs.GetInt("PrefSaveCount") : 0;
 
 		// Continue destroyed gameobjects
-		var original = PlayerPrefs.HasKey("PrefSaveDestroyTemp") ? PlayerPrefs.GetString("PrefSaveDestroyTemp") : "";
+		var destroyedGameObjectsTemp = PlayerPrefs.HasKey("PrefSaveDestroyTemp") ? PlayerPrefs.GetString("PrefSaveDestroyTemp") : "";
 
 		// Continue animator gameobjects
 		var animatorGameObjectsTemp = PlayerPrefs.HasKey("PrefSaveAnimTemp") ? PlayerPrefs.GetString("PrefSaveAnimTemp") : "";
 
 		// Save destroyed gameobjects
-		PlayerPrefs.SetString("PrefSaveDestroy", original);
+		PlayerPrefs.SetString("PrefSaveDestroy", destroyedGameObjectsTemp);
 
 		// Save animator gameobjects
 		PlayerPrefs.SetString("PrefSaveAnim", animatorGameObjectsTemp);
