@@ -39,10 +39,6 @@ public class Ads : MonoBehaviour
             gameObject.transform.Find("LabelText").GetComponent<Text>().text = localization.GetText("Save your progress");
         }
 
-        string levelInItem = "";
-
-        int num = 0;
-
         int level = PlayerProgress.GetInt("PrefLevelGame");
 
 		level = level - 1;
@@ -51,9 +47,7 @@ public class Ads : MonoBehaviour
 
 		for (int i = 0; i < level; i++)
 		{
-			levelInItem = (num + 1).ToString();
-            slots[i].AddItem(false, levelInItem);
-            num++;
+            slots[i].AddItem(false, (i + 1).ToString());
 		}
     }
 

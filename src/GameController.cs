@@ -72,7 +72,7 @@ public class GameController : MonoBehaviour
     {
       // Cast to float before dividing so the fill isn't rounded to 0 or 1; maxHealth of 0 gives a
       // non-finite fill.
-      healthBar.fillAmount = (float)playerHealth.health / (float)playerHealth.maxHealth;
+      healthBar.fillAmount = (float)playerHealth.health / playerHealth.maxHealth;
       hpText.text = playerHealth.health + "/" + playerHealth.maxHealth;
     }
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 
 /// <summary>
@@ -123,8 +122,8 @@ public class Options : MonoBehaviour
         this.optionsUI.SetActive(false);
 
         this.dialogueManager.Choice(this.localization.GetText("Would you like to save the game before quitting?"), 
-            new UnityAction(this.Save), 
-            new UnityAction(this.QuitEvent), false);
+            this.Save, 
+            this.QuitEvent, false);
     }
 
     /// <summary>
@@ -156,8 +155,8 @@ public class Options : MonoBehaviour
     {
         this.optionsUI.SetActive(false);
         this.dialogueManager.Choice(this.localization.GetText("Are you sure you want to restart this level?"),
-            new UnityAction(this.YesRestartEvent),
-            new UnityAction(this.game.Playable), true);
+            this.YesRestartEvent,
+            this.game.Playable, true);
     }
 
     private void YesRestartEvent()

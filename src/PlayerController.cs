@@ -50,11 +50,11 @@ public class PlayerController : MonoBehaviour
 		if (instance == null)
 		{
 			instance = this;
-			DontDestroyOnLoad(base.gameObject);
+			DontDestroyOnLoad(gameObject);
 		}
 		else
 		{
-			Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 
@@ -65,7 +65,7 @@ public class PlayerController : MonoBehaviour
 		var savedPosition = PlayerProgress.GetPlayerPosition();
 		if (savedPosition != Vector3.zero)
 		{
-			base.gameObject.transform.position = savedPosition;
+			gameObject.transform.position = savedPosition;
 		}
 
 		this.animator = GetComponent<Animator>();
